@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 using Chess.Model;
 
@@ -240,6 +242,7 @@ public class GameManager : MonoBehaviour {
 		public void setBoard(GameState state)
 		{
 			fenString = state._FEN;
+			fenText.text = fenString;
 			
 			moveNum = state._moveNum;
 			movePair = state._movePair;
@@ -320,6 +323,22 @@ public class GameManager : MonoBehaviour {
 		{
 			GameState state = getCurrentBoard();
 			undoManager.addHistory(state);
+		}
+
+		/// <summary>
+		/// The save button: keeps the position for PannelManager.Single_Loadsave. Only while input is
+		/// open, so that a loaded game resumes with the player to move.
+		/// </summary>
+		public void saveCurrentGame()
+		{
+			if(!allowSelect)
+				return;
+
+			MemoryStream memStream = new MemoryStream();
+			new BinaryFormatter().Serialize(memStream, new SaveGameState(getCurrentBoard(), (int)GameConfig.instance.aiLevel));
+			PlayerPrefs.SetString("savedgame", Convert.ToBase64String(memStream.ToArray()));
+			PlayerPrefs.Save();
+			Toast.showText("Game saved");
 		}
 
 		void SetPieces()

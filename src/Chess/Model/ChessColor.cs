@@ -1,0 +1,8 @@
+namespace Chess.Model
+{
+	public enum ChessColor
+	{
+		White,
+		Black
+	}
+}

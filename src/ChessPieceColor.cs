@@ -1,0 +1,5 @@
+public enum ChessPieceColor
+{
+	White,
+	Black
+}

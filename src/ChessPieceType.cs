@@ -1,0 +1,9 @@
+public enum ChessPieceType
+{
+	Pawn = 1,
+	Knight,
+	Bishop,
+	Rook,
+	Queen,
+	King
+}

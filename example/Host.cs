@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Text;
+using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -46,11 +49,14 @@ public static class Host
 			case "wait":
 				EngineLoop.Run(Number(arg));
 				break;
+			case "opponent":
+				Opponent(arg);
+				break;
 			case "look":
 				Look();
 				return;
 			default:
-				Console.WriteLine("Commands: click NAME, tap X Y, drag DX DY, pinch D, key NAME, type TEXT, wait S, look");
+				Console.WriteLine("Commands: click NAME, tap X Y, drag DX DY, pinch D, key NAME, type TEXT, wait S, look, opponent ...");
 				return;
 		}
 		EngineLoop.Run(1f);
@@ -104,6 +110,58 @@ public static class Host
 	static Touch Finger(Vector2 position, Vector2 delta, TouchPhase phase)
 	{
 		return new Touch { position = position, deltaPosition = delta, phase = phase };
+	}
+
+	/// <summary>
+	/// The other player of an online game, through the Play Games stand-in: join NAME, invite NAME,
+	/// leave, or one of its messages: random N, select SET, move E7-E5 SECONDS, promote PIECE,
+	/// chat TEXT, resign, ack.
+	/// </summary>
+	static void Opponent(string line)
+	{
+		string[] words = line.Split(' ', 2);
+		string arg = words.Length > 1 ? words[1] : string.Empty;
+		List<byte> message = new List<byte>();
+		switch (words[0])
+		{
+			case "join":
+				PlayGamesPlatform.Instance.RealTime.OpponentJoins(arg);
+				return;
+			case "invite":
+				PlayGamesPlatform.Instance.RealTime.DeliverInvitation(arg, false);
+				return;
+			case "leave":
+				PlayGamesPlatform.Instance.RealTime.OpponentLeaves();
+				return;
+			case "random":
+				message.Add((byte)'R');
+				message.AddRange(BitConverter.GetBytes(int.Parse(arg)));
+				break;
+			case "select":
+				message.Add((byte)'S');
+				message.AddRange(BitConverter.GetBytes((int)Enum.Parse(typeof(PieceModel), arg)));
+				break;
+			case "move":
+				message.Add((byte)'M');
+				message.AddRange(Encoding.ASCII.GetBytes(arg.Substring(0, 5)));
+				message.AddRange(BitConverter.GetBytes(int.Parse(arg.Substring(6))));
+				break;
+			case "promote":
+				message.Add((byte)'P');
+				message.AddRange(BitConverter.GetBytes((int)Enum.Parse(typeof(ChessPieceType), arg)));
+				break;
+			case "chat":
+				message.Add((byte)'C');
+				message.AddRange(Encoding.UTF8.GetBytes(arg));
+				break;
+			case "resign":
+				message.Add((byte)'Q');
+				break;
+			case "ack":
+				message.Add((byte)'A');
+				break;
+		}
+		PlayGamesPlatform.Instance.RealTime.OpponentSends(message.ToArray());
 	}
 
 	/// <summary>

@@ -275,14 +275,14 @@ public class GameConfig : MonoBehaviour, RealTimeMultiplayerListener {
     }
 
     /// <summary>
-    /// If RealTime is not ready yet a retry is scheduled, but execution still continues below this
-    /// check.
+    /// If RealTime is not ready yet a retry is scheduled and nothing else is done now.
     /// </summary>
     public void doAcceptInvitation() {
         if (GooglePlayGames.PlayGamesPlatform.Instance.RealTime == null) {
             if (SceneManager.GetActiveScene().buildIndex == 0) {
                 Invoke("doAcceptInvitation", 0.2f);
             }
+            return;
         }
         wc.showUp();
         wc.waitingText.text = "Invitation accepted, please wait!";
@@ -293,6 +293,7 @@ public class GameConfig : MonoBehaviour, RealTimeMultiplayerListener {
 
     public void doDeclineInvitation() {
         Toast.showTextDebug("Invitation declined");
+        mHasInvitation = false;
         PlayGamesPlatform.Instance.RealTime.DeclineInvitation(mIncomingInvite.InvitationId);
     }
 

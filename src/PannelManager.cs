@@ -186,7 +186,7 @@ public class PannelManager : MonoBehaviour
 	public void Online_Leaderboard()
 	{
 		GameConfig.ButtonClickSound();
-		GooglePlayGames.PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI ("LEADERBOARD_ID_PLACEHOLDER");
+		GooglePlayGames.PlayGamesPlatform.Instance.SetDefaultLeaderboardForUI ("YOUR_LEADERBOARD_ID");
 		GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI ();
 	}
 

@@ -13,6 +13,15 @@ static class Play
 {
 	public static void Launch(bool clean = true)
 	{
+		Reset(clean);
+		Host.Start();
+	}
+
+	/// <summary>
+	/// Everything as before a launch: no objects, no Play Games state, the game's statics cleared.
+	/// </summary>
+	public static void Reset(bool clean = true)
+	{
 		EngineLoop.Reset();
 		PlayGamesPlatform.Reset();
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "chess-tests", "playerprefs.json");
@@ -24,7 +33,6 @@ static class Play
 		GameConfig.mAutoAccept = false;
 		GameManager.instance = null;
 		AdmobMIRETRA_Interstitial.shownCount = 0;
-		Host.Start();
 	}
 
 	/// <summary>
@@ -40,6 +48,7 @@ static class Play
 	{
 		foreach (string command in commands)
 			Host.Command(command);
+		Xunit.Assert.Empty(EngineLoop.exceptions);
 	}
 
 	/// <summary>

@@ -8,6 +8,9 @@ namespace UnityEngine
 		public float length;
 		public List<AnimationEvent> events = new List<AnimationEvent>();
 
-		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+		public void AddEvent(AnimationEvent animationEvent)
+		{
+			events.Add(animationEvent);
+		}
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Animator (the engine is not here): triggers start placeholder clips whose events reach the GameObject's scripts in game time.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,19 +6,30 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public List<AnimationClip> clips = new List<AnimationClip>();
-		public string lastTrigger;
-		[NonSerialized] Dictionary<string, bool> bools;
 
-		public void SetBool(string name, bool value) { (bools ??= new Dictionary<string, bool>())[name] = value; }
-		public bool GetBool(string name) { return bools != null && bools.TryGetValue(name, out bool v) && v; }
+		/// <summary>
+		/// No placeholder clip reads parameters, so the value is not kept.
+		/// </summary>
+		public void SetBool(string name, bool value)
+		{
+		}
 
+		/// <summary>
+		/// Plays the clip named after the trigger, if there is one: the events of the clip playing
+		/// before are cancelled and the new clip's events are scheduled.
+		/// </summary>
 		public void SetTrigger(string name)
 		{
-			lastTrigger = name;
-			AnimationClip clip = clips?.Find(c => c && c.name == name);
-			if (!clip) return;
+			AnimationClip clip = clips?.Find(candidate => candidate && candidate.name == name);
+			if (!clip)
+			{
+				return;
+			}
 			EngineLoop.Cancel(this, null, true);
-			foreach (AnimationEvent e in clip.events) EngineLoop.Schedule(this, e.functionName, e.time, -1, true);
+			foreach (AnimationEvent animationEvent in clip.events)
+			{
+				EngineLoop.Schedule(this, animationEvent.functionName, animationEvent.time, -1, true);
+			}
 		}
 	}
 }

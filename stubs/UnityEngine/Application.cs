@@ -7,7 +7,14 @@ namespace UnityEngine
 	{
 		public static bool quitRequested;
 
-		public static void Quit() { quitRequested = true; }
-		public static void OpenURL(string url) { Console.WriteLine("Application.OpenURL: " + url); }
+		public static void Quit()
+		{
+			quitRequested = true;
+		}
+
+		public static void OpenURL(string url)
+		{
+			Console.WriteLine("Application.OpenURL: " + url);
+		}
 	}
 }

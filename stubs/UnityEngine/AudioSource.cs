@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioSource (the engine is not here): no sound; keeps clip, loop, volume and whether it plays.
+// Stand-in for Unity's AudioSource (the engine is not here): no sound; keeps clip, loop and volume.
 namespace UnityEngine
 {
 	public class AudioSource : Behaviour
@@ -7,9 +7,16 @@ namespace UnityEngine
 		public bool loop;
 		public float volume = 1;
 
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
+		public void Play()
+		{
+		}
+
+		public void Stop()
+		{
+		}
+
+		public void PlayOneShot(AudioClip clip)
+		{
+		}
 	}
 }

@@ -3,12 +3,25 @@ namespace UnityEngine
 {
 	public class Behaviour : Component
 	{
-		bool en = true;
+		bool isEnabled = true;
 
+		/// <summary>
+		/// A MonoBehaviour gets OnEnable or OnDisable when this changes whether it runs.
+		/// </summary>
 		public bool enabled
 		{
-			get { return en; }
-			set { en = value; if (this is MonoBehaviour m) EngineLoop.Sync(m); }
+			get
+			{
+				return isEnabled;
+			}
+			set
+			{
+				isEnabled = value;
+				if (this is MonoBehaviour behaviour)
+				{
+					EngineLoop.Sync(behaviour);
+				}
+			}
 		}
 	}
 }

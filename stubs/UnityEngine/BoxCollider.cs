@@ -3,6 +3,7 @@ namespace UnityEngine
 {
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
 	}
 }

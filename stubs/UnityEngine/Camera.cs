@@ -4,19 +4,36 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
-		public float nearClipPlane = 0.3f, fieldOfView = 60;
+		public float nearClipPlane = 0.3f;
 
+		/// <summary>
+		/// The first enabled camera on an active GameObject tagged MainCamera.
+		/// </summary>
 		public static Camera main
 		{
 			get
 			{
-				foreach (GameObject g in EngineLoop.objects)
-					if (g.tag == "MainCamera" && g.activeInHierarchy)
-						foreach (Component c in g.m_Comps) if (c is Camera k && k.enabled) return k;
+				foreach (GameObject gameObject in EngineLoop.objects)
+				{
+					if (gameObject.tag != "MainCamera" || !gameObject.activeInHierarchy)
+					{
+						continue;
+					}
+					foreach (Component component in gameObject.m_Comps)
+					{
+						if (component is Camera camera && camera.enabled)
+						{
+							return camera;
+						}
+					}
+				}
 				return null;
 			}
 		}
 
-		public Ray ScreenPointToRay(Vector3 pos) { return new Ray(new Vector3(pos.x, 1000, pos.y), Vector3.down); }
+		public Ray ScreenPointToRay(Vector3 screenPosition)
+		{
+			return new Ray(new Vector3(screenPosition.x, 1000, screenPosition.y), Vector3.down);
+		}
 	}
 }

@@ -1,25 +1,31 @@
-// Stand-in for Unity's Color (the engine is not here): an RGBA colour of floats 0..1, convertible to and from Color32.
-using System;
-
+// Stand-in for Unity's Color (the engine is not here): an RGBA colour of floats 0..1, convertible from Color32.
 namespace UnityEngine
 {
 	public struct Color
 	{
 		public float r, g, b, a;
 
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
+		public Color(float r, float g, float b, float a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public Color(float r, float g, float b) : this(r, g, b, 1)
+		{
+		}
 
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
 
-		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-		public static implicit operator Color32(Color c) { return new Color32(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a)); }
-		static byte Byte(float f) { return (byte)Math.Round(Mathf.Clamp(f, 0, 1) * 255); }
+		public static implicit operator Color(Color32 color)
+		{
+			return new Color(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
+		}
 	}
 }

@@ -8,6 +8,10 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_GO; } }
 		public Transform transform { get { return m_GO.transform; } }
 		public string tag { get { return m_GO.tag; } set { m_GO.tag = value; } }
-		public T GetComponent<T>() { return m_GO.GetComponent<T>(); }
+
+		public T GetComponent<T>()
+		{
+			return m_GO.GetComponent<T>();
+		}
 	}
 }

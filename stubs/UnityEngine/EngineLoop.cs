@@ -13,16 +13,43 @@ namespace UnityEngine
 		public static List<Exception> exceptions = new List<Exception>();
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static bool building;
-		static List<Timed> timed = new List<Timed>();
-		static List<Co> cos = new List<Co>();
+		static List<TimedCall> timedCalls = new List<TimedCall>();
+		static List<CoroutineState> coroutines = new List<CoroutineState>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static double clock;
-		static long seq;
+		static long scheduleCount;
 		static int frame;
 
-		class Timed { public Behaviour b; public string m; public float due, rate; public long n; public bool anim; }
-		class Co { public MonoBehaviour b; public IEnumerator e; public bool eof; public int f; }
+		/// <summary>
+		/// An Invoke, InvokeRepeating or animation event waiting for its time. order counts the
+		/// schedulings, so a call scheduled during a frame does not run before the next frame.
+		/// </summary>
+		class TimedCall
+		{
+			public Behaviour behaviour;
+			public string methodName;
+			public float time;
+			public float repeatRate;
+			public long order;
+			public bool isAnimationEvent;
+		}
 
+		/// <summary>
+		/// A running coroutine and what it waits for: the end of this frame, or the next frame
+		/// after the one in which it last ran.
+		/// </summary>
+		class CoroutineState
+		{
+			public MonoBehaviour owner;
+			public IEnumerator routine;
+			public bool waitsForEndOfFrame;
+			public int lastFrame;
+		}
+
+		/// <summary>
+		/// One frame: pending scene load, Start, FixedUpdate, Update, due timed calls, coroutines,
+		/// then a scene load asked for during the frame.
+		/// </summary>
 		public static void Frame()
 		{
 			SceneManager.Apply();
@@ -30,27 +57,39 @@ namespace UnityEngine
 			clock += step;
 			Time.time = (float)clock;
 			Time.deltaTime = step;
-			List<MonoBehaviour> bs = new List<MonoBehaviour>();
-			foreach (GameObject g in objects)
-				foreach (Component c in g.m_Comps) if (c is MonoBehaviour m) bs.Add(m);
-			foreach (MonoBehaviour b in bs)
-				if (b.m_On && !b.m_Started) { b.m_Started = true; if (Call(b, "Start") is IEnumerator e) b.StartCoroutine(e); }
-			foreach (string m in new[] { "FixedUpdate", "Update" })
-				foreach (MonoBehaviour b in bs) if (b.m_On && b.m_Started) Call(b, m);
-			long lim = seq;
-			timed.RemoveAll(t => t.b.m_Destroyed);
-			for (Timed n; (n = Due(lim)) != null; )
+			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+			foreach (GameObject gameObject in objects)
 			{
-				timed.Remove(n);
-				if (n.b.m_Destroyed) continue;
-				if (n.anim)
+				foreach (Component component in gameObject.m_Comps)
 				{
-					foreach (Component c in n.b.m_GO.m_Comps.ToArray()) if (c is MonoBehaviour m) Call(m, n.m);
-					continue;
+					if (component is MonoBehaviour behaviour)
+					{
+						behaviours.Add(behaviour);
+					}
 				}
-				if (n.rate >= 0) { n.due += n.rate; n.n = seq++; timed.Add(n); }
-				Call((MonoBehaviour)n.b, n.m);
 			}
+			foreach (MonoBehaviour behaviour in behaviours)
+			{
+				if (behaviour.m_On && !behaviour.m_Started)
+				{
+					behaviour.m_Started = true;
+					if (Call(behaviour, "Start") is IEnumerator routine)
+					{
+						behaviour.StartCoroutine(routine);
+					}
+				}
+			}
+			foreach (string message in new[] { "FixedUpdate", "Update" })
+			{
+				foreach (MonoBehaviour behaviour in behaviours)
+				{
+					if (behaviour.m_On && behaviour.m_Started)
+					{
+						Call(behaviour, message);
+					}
+				}
+			}
+			RunDueCalls();
 			Resume(false);
 			Resume(true);
 			Input.EndFrame();
@@ -59,19 +98,30 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int n = (int)Math.Ceiling(seconds / step - 1e-4); n > 0; n--) Frame();
+			int frames = (int)Math.Ceiling(seconds / step - 1e-4);
+			for (int i = 0; i < frames; i++)
+			{
+				Frame();
+			}
 		}
 
 		public static void Reset()
 		{
-			foreach (GameObject g in objects)
+			foreach (GameObject gameObject in objects)
 			{
-				g.m_Destroyed = true;
-				foreach (Component c in g.m_Comps) { c.m_Destroyed = true; if (c is MonoBehaviour m) m.m_On = false; }
+				gameObject.m_Destroyed = true;
+				foreach (Component component in gameObject.m_Comps)
+				{
+					component.m_Destroyed = true;
+					if (component is MonoBehaviour behaviour)
+					{
+						behaviour.m_On = false;
+					}
+				}
 			}
 			objects.Clear();
-			timed.Clear();
-			cos.Clear();
+			timedCalls.Clear();
+			coroutines.Clear();
 			exceptions.Clear();
 			clock = 0;
 			frame = 0;
@@ -83,86 +133,213 @@ namespace UnityEngine
 			Social.Active = null;
 		}
 
-		static Timed Due(long lim)
+		/// <summary>
+		/// Runs the calls due by now that were scheduled before this frame, earliest first. An
+		/// animation event reaches every script on the animator's GameObject.
+		/// </summary>
+		static void RunDueCalls()
 		{
-			Timed r = null;
-			foreach (Timed t in timed)
-				if (t.n < lim && t.due <= Time.time && (r == null || t.due < r.due)) r = t;
-			return r;
+			long scheduledBefore = scheduleCount;
+			timedCalls.RemoveAll(call => call.behaviour.m_Destroyed);
+			TimedCall due;
+			while ((due = NextDue(scheduledBefore)) != null)
+			{
+				timedCalls.Remove(due);
+				if (due.behaviour.m_Destroyed)
+				{
+					continue;
+				}
+				if (due.isAnimationEvent)
+				{
+					foreach (Component component in due.behaviour.m_GO.m_Comps.ToArray())
+					{
+						if (component is MonoBehaviour receiver)
+						{
+							Call(receiver, due.methodName);
+						}
+					}
+					continue;
+				}
+				if (due.repeatRate >= 0)
+				{
+					due.time += due.repeatRate;
+					due.order = scheduleCount++;
+					timedCalls.Add(due);
+				}
+				Call((MonoBehaviour)due.behaviour, due.methodName);
+			}
 		}
 
-		internal static void Schedule(Behaviour b, string m, float time, float rate, bool anim)
+		static TimedCall NextDue(long scheduledBefore)
 		{
-			timed.Add(new Timed { b = b, m = m, due = Time.time + time, rate = rate, n = seq++, anim = anim });
+			TimedCall earliest = null;
+			foreach (TimedCall call in timedCalls)
+			{
+				if (call.order < scheduledBefore && call.time <= Time.time && (earliest == null || call.time < earliest.time))
+				{
+					earliest = call;
+				}
+			}
+			return earliest;
 		}
 
-		internal static void Cancel(Behaviour b, string m, bool anim)
+		/// <summary>
+		/// A negative repeatRate calls once.
+		/// </summary>
+		internal static void Schedule(Behaviour behaviour, string methodName, float delay, float repeatRate, bool isAnimationEvent)
 		{
-			timed.RemoveAll(t => ReferenceEquals(t.b, b) && t.anim == anim && (m == null || t.m == m));
+			timedCalls.Add(new TimedCall
+			{
+				behaviour = behaviour,
+				methodName = methodName,
+				time = Time.time + delay,
+				repeatRate = repeatRate,
+				order = scheduleCount++,
+				isAnimationEvent = isAnimationEvent
+			});
 		}
 
-		internal static bool Invoking(Behaviour b, string m)
+		/// <summary>
+		/// A null methodName cancels all of the behaviour's calls of that kind.
+		/// </summary>
+		internal static void Cancel(Behaviour behaviour, string methodName, bool isAnimationEvent)
 		{
-			return timed.Exists(t => ReferenceEquals(t.b, b) && !t.anim && t.m == m);
+			timedCalls.RemoveAll(call => ReferenceEquals(call.behaviour, behaviour)
+				&& call.isAnimationEvent == isAnimationEvent
+				&& (methodName == null || call.methodName == methodName));
 		}
 
-		internal static void StartCoroutine(MonoBehaviour b, IEnumerator e) { Advance(new Co { b = b, e = e }); }
-
-		static void Advance(Co c)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (c.b.m_Destroyed || !c.b.m_GO.activeInHierarchy) return;
-			try { if (!c.e.MoveNext()) return; }
-			catch (Exception x) { Log(x); return; }
-			c.eof = c.e.Current is WaitForEndOfFrame;
-			c.f = frame;
-			cos.Add(c);
+			Advance(new CoroutineState { owner = owner, routine = routine });
 		}
 
-		static void Resume(bool eof)
+		/// <summary>
+		/// Runs the coroutine to its next yield and keeps it waiting, unless it ended, threw or its
+		/// owner is gone or inactive.
+		/// </summary>
+		static void Advance(CoroutineState coroutine)
 		{
-			foreach (Co c in cos.ToArray())
-				if (c.eof == eof && (eof || c.f < frame)) { cos.Remove(c); Advance(c); }
+			if (coroutine.owner.m_Destroyed || !coroutine.owner.m_GO.activeInHierarchy)
+			{
+				return;
+			}
+			try
+			{
+				if (!coroutine.routine.MoveNext())
+				{
+					return;
+				}
+			}
+			catch (Exception exception)
+			{
+				Log(exception);
+				return;
+			}
+			coroutine.waitsForEndOfFrame = coroutine.routine.Current is WaitForEndOfFrame;
+			coroutine.lastFrame = frame;
+			coroutines.Add(coroutine);
 		}
 
-		internal static void Sync(GameObject g)
+		static void Resume(bool endOfFrame)
 		{
-			foreach (Component c in g.m_Comps.ToArray()) if (c is MonoBehaviour m) Sync(m);
-			foreach (Transform k in g.transform.m_Kids.ToArray()) Sync(k.m_GO);
+			foreach (CoroutineState coroutine in coroutines.ToArray())
+			{
+				if (coroutine.waitsForEndOfFrame == endOfFrame && (endOfFrame || coroutine.lastFrame < frame))
+				{
+					coroutines.Remove(coroutine);
+					Advance(coroutine);
+				}
+			}
 		}
 
-		internal static void Sync(MonoBehaviour b)
+		internal static void Sync(GameObject gameObject)
 		{
-			if (building || b.m_Destroyed) return;
-			if (!b.m_Awoken && b.m_GO.activeInHierarchy) { b.m_Awoken = true; Call(b, "Awake"); }
-			bool live = b.enabled && !b.m_Destroyed && b.m_GO.activeInHierarchy;
-			if (live != b.m_On) { b.m_On = live; Call(b, live ? "OnEnable" : "OnDisable"); }
+			foreach (Component component in gameObject.m_Comps.ToArray())
+			{
+				if (component is MonoBehaviour behaviour)
+				{
+					Sync(behaviour);
+				}
+			}
+			foreach (Transform child in gameObject.transform.m_Kids.ToArray())
+			{
+				Sync(child.m_GO);
+			}
+		}
+
+		/// <summary>
+		/// Sends Awake the first time the behaviour's GameObject is active, then OnEnable or
+		/// OnDisable when whether it runs changes. Nothing is sent while the host builds a scene.
+		/// </summary>
+		internal static void Sync(MonoBehaviour behaviour)
+		{
+			if (building || behaviour.m_Destroyed)
+			{
+				return;
+			}
+			if (!behaviour.m_Awoken && behaviour.m_GO.activeInHierarchy)
+			{
+				behaviour.m_Awoken = true;
+				Call(behaviour, "Awake");
+			}
+			bool runs = behaviour.enabled && !behaviour.m_Destroyed && behaviour.m_GO.activeInHierarchy;
+			if (runs != behaviour.m_On)
+			{
+				behaviour.m_On = runs;
+				Call(behaviour, runs ? "OnEnable" : "OnDisable");
+			}
 		}
 
 		internal static void SyncAll()
 		{
-			foreach (GameObject g in objects.ToArray())
-				foreach (Component c in g.m_Comps.ToArray()) if (c is MonoBehaviour m) Sync(m);
-		}
-
-		internal static object Call(MonoBehaviour b, string name)
-		{
-			MethodInfo mi;
-			Type type = b.GetType();
-			if (!methods.TryGetValue((type, name), out mi))
+			foreach (GameObject gameObject in objects.ToArray())
 			{
-				for (Type t = type; t != null && mi == null; t = t.BaseType)
-					mi = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				methods[(type, name)] = mi;
+				foreach (Component component in gameObject.m_Comps.ToArray())
+				{
+					if (component is MonoBehaviour behaviour)
+					{
+						Sync(behaviour);
+					}
+				}
 			}
-			if (mi == null || b.m_Destroyed) return null;
-			try { return mi.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null); }
-			catch (Exception x) { Log(x); return null; }
 		}
 
-		static void Log(Exception x)
+		/// <summary>
+		/// Calls the parameterless method of that name, public or not, declared on the behaviour's
+		/// type or a base type. An exception it throws is logged and returns null.
+		/// </summary>
+		internal static object Call(MonoBehaviour behaviour, string methodName)
 		{
-			Console.WriteLine("Exception: " + x);
-			exceptions.Add(x);
+			MethodInfo method;
+			Type type = behaviour.GetType();
+			if (!methods.TryGetValue((type, methodName), out method))
+			{
+				for (Type declaringType = type; declaringType != null && method == null; declaringType = declaringType.BaseType)
+				{
+					method = declaringType.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				}
+				methods[(type, methodName)] = method;
+			}
+			if (method == null || behaviour.m_Destroyed)
+			{
+				return null;
+			}
+			try
+			{
+				return method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+			}
+			catch (Exception exception)
+			{
+				Log(exception);
+				return null;
+			}
+		}
+
+		static void Log(Exception exception)
+		{
+			Console.WriteLine("Exception: " + exception);
+			exceptions.Add(exception);
 		}
 	}
 }

@@ -7,11 +7,11 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal List<Component> m_Comps = new List<Component>();
-		internal bool m_Active = true, m_Keep;
+		internal bool m_Active = true;
+		internal bool m_Keep;
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -20,43 +20,64 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)m_Comps[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_Active; } }
-		public bool activeInHierarchy { get { return m_Active && (transform.m_Parent is null || transform.m_Parent.m_GO.activeInHierarchy); } }
+
+		public bool activeInHierarchy
+		{
+			get { return m_Active && (transform.m_Parent is null || transform.m_Parent.m_GO.activeInHierarchy); }
+		}
 
 		public void SetActive(bool value)
 		{
-			if (m_Active == value) return;
+			if (m_Active == value)
+			{
+				return;
+			}
 			m_Active = value;
 			EngineLoop.Sync(this);
 		}
 
-		internal void Add(Component c) { c.m_GO = this; m_Comps.Add(c); }
+		internal void Add(Component component)
+		{
+			component.m_GO = this;
+			m_Comps.Add(component);
+		}
 
 		public T AddComponent<T>() where T : Component
 		{
-			T c = Activator.CreateInstance<T>();
-			Add(c);
-			if (c is MonoBehaviour m) EngineLoop.Sync(m);
-			return c;
+			T component = Activator.CreateInstance<T>();
+			Add(component);
+			if (component is MonoBehaviour behaviour)
+			{
+				EngineLoop.Sync(behaviour);
+			}
+			return component;
 		}
 
 		public T GetComponent<T>()
 		{
-			foreach (Component c in m_Comps) if (c is T t) return t;
+			foreach (Component component in m_Comps)
+			{
+				if (component is T match)
+				{
+					return match;
+				}
+			}
 			return default;
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T r = GetComponent<T>();
-			for (int i = 0; r == null && i < transform.m_Kids.Count; i++) r = transform.m_Kids[i].m_GO.GetComponentInChildren<T>();
-			return r;
-		}
-
+		/// <summary>
+		/// The first active GameObject of that name.
+		/// </summary>
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject g in EngineLoop.objects) if (g.name == name && g.activeInHierarchy) return g;
+			foreach (GameObject gameObject in EngineLoop.objects)
+			{
+				if (gameObject.name == name && gameObject.activeInHierarchy)
+				{
+					return gameObject;
+				}
+			}
 			return null;
 		}
 	}

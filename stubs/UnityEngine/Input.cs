@@ -7,19 +7,62 @@ namespace UnityEngine
 	{
 		static Touch[] touches = new Touch[0];
 		static bool mouseUp;
-		static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get; private set; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 
-		public static void SetTouches(params Touch[] touches) { Input.touches = touches ?? new Touch[0]; }
-		public static void TapMouse(Vector3 screenPos) { mousePosition = screenPos; mouseUp = true; }
-		public static void PressKey(KeyCode key) { keys.Add(key); }
+		public static Touch GetTouch(int index)
+		{
+			return touches[index];
+		}
 
-		internal static void EndFrame() { mouseUp = false; keys.Clear(); }
-		internal static void Reset() { EndFrame(); touches = new Touch[0]; mousePosition = Vector3.zero; }
+		public static bool GetMouseButtonUp(int button)
+		{
+			return button == 0 && mouseUp;
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return keysDown.Contains(key);
+		}
+
+		/// <summary>
+		/// The touches of this and the following frames, until the host sets others.
+		/// </summary>
+		public static void SetTouches(params Touch[] touches)
+		{
+			Input.touches = touches ?? new Touch[0];
+		}
+
+		/// <summary>
+		/// A left click released at that screen position in this frame.
+		/// </summary>
+		public static void TapMouse(Vector3 screenPosition)
+		{
+			mousePosition = screenPosition;
+			mouseUp = true;
+		}
+
+		/// <summary>
+		/// A key pressed down in this frame.
+		/// </summary>
+		public static void PressKey(KeyCode key)
+		{
+			keysDown.Add(key);
+		}
+
+		internal static void EndFrame()
+		{
+			mouseUp = false;
+			keysDown.Clear();
+		}
+
+		internal static void Reset()
+		{
+			EndFrame();
+			touches = new Touch[0];
+			mousePosition = Vector3.zero;
+		}
 	}
 }

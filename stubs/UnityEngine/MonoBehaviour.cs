@@ -8,11 +8,20 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool m_Awoken, m_Started, m_On;
 
-		public void Invoke(string methodName, float time) { EngineLoop.Schedule(this, methodName, time, -1, false); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.Schedule(this, methodName, time, repeatRate, false); }
-		public void CancelInvoke() { EngineLoop.Cancel(this, null, false); }
-		public void CancelInvoke(string methodName) { EngineLoop.Cancel(this, methodName, false); }
-		public bool IsInvoking(string methodName) { return EngineLoop.Invoking(this, methodName); }
+		public void Invoke(string methodName, float time)
+		{
+			EngineLoop.Schedule(this, methodName, time, -1, false);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			EngineLoop.Schedule(this, methodName, time, repeatRate, false);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			EngineLoop.Cancel(this, methodName, false);
+		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

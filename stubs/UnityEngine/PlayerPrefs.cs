@@ -10,41 +10,103 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".chessgame", "playerprefs.json");
-		static Dictionary<string, string> data;
+		static Dictionary<string, string> entries;
 
-		public static string path { get { return file; } set { file = value; data = null; } }
-
-		static Dictionary<string, string> Data
+		/// <summary>
+		/// The file; setting it reads the values from the new file when they are next needed.
+		/// </summary>
+		public static string path
 		{
 			get
 			{
-				if (data == null)
-				{
-					try { data = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)); }
-					catch (Exception) { }
-					data ??= new Dictionary<string, string>();
-				}
-				return data;
+				return file;
+			}
+			set
+			{
+				file = value;
+				entries = null;
 			}
 		}
 
-		static string Get(string key, char type) { return Data.TryGetValue(key, out string v) && v.Length > 1 && v[0] == type ? v.Substring(2) : null; }
-		static void Set(string key, char type, string value) { Data[key] = type + ":" + value; Save(); }
+		/// <summary>
+		/// The values, read from the file the first time (none if it is missing or unreadable).
+		/// Each is stored as its type letter, a colon and the text: "i:3", "s:text".
+		/// </summary>
+		static Dictionary<string, string> Entries
+		{
+			get
+			{
+				if (entries == null)
+				{
+					try
+					{
+						entries = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file));
+					}
+					catch (Exception)
+					{
+					}
+					entries ??= new Dictionary<string, string>();
+				}
+				return entries;
+			}
+		}
 
-		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue = 0) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
-		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, 's', value); }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
+		/// <summary>
+		/// The text stored under the key with that type letter, or null.
+		/// </summary>
+		static string Get(string key, char type)
+		{
+			string stored;
+			if (Entries.TryGetValue(key, out stored) && stored.Length > 1 && stored[0] == type)
+			{
+				return stored.Substring(2);
+			}
+			return null;
+		}
+
+		static void Set(string key, char type, string value)
+		{
+			Entries[key] = type + ":" + value;
+			Save();
+		}
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			string value = Get(key, 'i');
+			return value == null ? defaultValue : int.Parse(value, CultureInfo.InvariantCulture);
+		}
+
+		public static string GetString(string key, string defaultValue = "")
+		{
+			return Get(key, 's') ?? defaultValue;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
+		}
+
+		public static void SetString(string key, string value)
+		{
+			Set(key, 's', value);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			Entries.Remove(key);
+			Save();
+		}
+
+		public static void DeleteAll()
+		{
+			Entries.Clear();
+			Save();
+		}
 
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
-			File.WriteAllText(file, JsonSerializer.Serialize(Data));
+			File.WriteAllText(file, JsonSerializer.Serialize(Entries));
 		}
 	}
 }

@@ -7,80 +7,118 @@ namespace UnityEngine
 	{
 		public float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public Quaternion(float x, float y, float z, float w)
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+			this.w = w;
+		}
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		static Quaternion Axis(float ax, float ay, float az, float degrees)
+		static Quaternion AngleAxis(float axisX, float axisY, float axisZ, float degrees)
 		{
-			double h = degrees * Math.PI / 360, s = Math.Sin(h);
-			return new Quaternion((float)(ax * s), (float)(ay * s), (float)(az * s), (float)Math.Cos(h));
+			double halfAngle = degrees * Math.PI / 360;
+			double sine = Math.Sin(halfAngle);
+			return new Quaternion((float)(axisX * sine), (float)(axisY * sine), (float)(axisZ * sine), (float)Math.Cos(halfAngle));
 		}
 
-		public static Quaternion Euler(float x, float y, float z) { return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z); }
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-		public Vector3 eulerAngles
+		public static Quaternion Euler(float x, float y, float z)
 		{
-			get
-			{
-				float sx = Mathf.Clamp(2 * (x * w - y * z), -1, 1), ry, rz = 0;
-				if (Math.Abs(sx) < 0.99999f)
-				{
-					ry = Mathf.Atan2(2 * (x * z + y * w), 1 - 2 * (x * x + y * y));
-					rz = Mathf.Atan2(2 * (x * y + z * w), 1 - 2 * (x * x + z * z));
-				}
-				else ry = Mathf.Atan2(2 * (y * w - x * z), 1 - 2 * (y * y + z * z));
-				return new Vector3(Deg((float)Math.Asin(sx)), Deg(ry), Deg(rz));
-			}
+			return AngleAxis(0, 1, 0, y) * AngleAxis(1, 0, 0, x) * AngleAxis(0, 0, 1, z);
 		}
 
-		static float Deg(float radians)
+		public static Quaternion Euler(Vector3 euler)
 		{
-			float d = radians * Mathf.Rad2Deg % 360;
-			return d < 0 ? d + 360 : d;
+			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
+		/// <summary>
+		/// The rotation whose forward (z) axis points along forward and whose up (y) axis is as
+		/// near to up as it can be; identity for a zero forward.
+		/// </summary>
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
-			if (forward.sqrMagnitude < 1e-12f) return identity;
-			Vector3 f = forward.normalized, r = Vector3.Cross(up, f);
-			if (r.sqrMagnitude < 1e-12f) r = Vector3.Cross(Math.Abs(f.x) < 0.9f ? Vector3.right : Vector3.up, f);
-			r = r.normalized;
-			Vector3 u = Vector3.Cross(f, r);
-			float t = r.x + u.y + f.z, s;
-			if (t > 0) { s = Mathf.Sqrt(t + 1) * 2; return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, s / 4); }
-			if (r.x > u.y && r.x > f.z) { s = Mathf.Sqrt(1 + r.x - u.y - f.z) * 2; return new Quaternion(s / 4, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s); }
-			if (u.y > f.z) { s = Mathf.Sqrt(1 + u.y - r.x - f.z) * 2; return new Quaternion((u.x + r.y) / s, s / 4, (f.y + u.z) / s, (f.x - r.z) / s); }
-			s = Mathf.Sqrt(1 + f.z - r.x - u.y) * 2;
-			return new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, s / 4, (r.y - u.x) / s);
+			if (forward.sqrMagnitude < 1e-12f)
+			{
+				return identity;
+			}
+			Vector3 forwardAxis = forward.normalized;
+			Vector3 rightAxis = Vector3.Cross(up, forwardAxis);
+			if (rightAxis.sqrMagnitude < 1e-12f)
+			{
+				rightAxis = Vector3.Cross(Math.Abs(forwardAxis.x) < 0.9f ? Vector3.right : Vector3.up, forwardAxis);
+			}
+			rightAxis = rightAxis.normalized;
+			Vector3 upAxis = Vector3.Cross(forwardAxis, rightAxis);
+			return FromAxes(rightAxis, upAxis, forwardAxis);
 		}
 
-		static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		/// <summary>
+		/// The rotation of the orthonormal axes (the columns of a rotation matrix), computed from
+		/// its largest diagonal term for precision.
+		/// </summary>
+		static Quaternion FromAxes(Vector3 right, Vector3 up, Vector3 forward)
+		{
+			float trace = right.x + up.y + forward.z;
+			float scale;
+			if (trace > 0)
+			{
+				scale = Mathf.Sqrt(trace + 1) * 2;
+				return new Quaternion((up.z - forward.y) / scale, (forward.x - right.z) / scale, (right.y - up.x) / scale, scale / 4);
+			}
+			if (right.x > up.y && right.x > forward.z)
+			{
+				scale = Mathf.Sqrt(1 + right.x - up.y - forward.z) * 2;
+				return new Quaternion(scale / 4, (up.x + right.y) / scale, (forward.x + right.z) / scale, (up.z - forward.y) / scale);
+			}
+			if (up.y > forward.z)
+			{
+				scale = Mathf.Sqrt(1 + up.y - right.x - forward.z) * 2;
+				return new Quaternion((up.x + right.y) / scale, scale / 4, (forward.y + up.z) / scale, (forward.x - right.z) / scale);
+			}
+			scale = Mathf.Sqrt(1 + forward.z - right.x - up.y) * 2;
+			return new Quaternion((forward.x + right.z) / scale, (forward.y + up.z) / scale, scale / 4, (right.y - up.x) / scale);
+		}
 
+		static float Dot(Quaternion a, Quaternion b)
+		{
+			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		}
+
+		/// <summary>
+		/// Spherical interpolation along the shorter arc, t clamped to 0..1; near-equal rotations
+		/// are interpolated linearly. The result is normalized.
+		/// </summary>
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp(t, 0, 1);
-			float d = Dot(a, b), ka = 1 - t, kb = t, sign = d < 0 ? -1 : 1;
-			d *= sign;
-			if (d < 0.9995f)
+			float dot = Dot(a, b);
+			float weightA = 1 - t;
+			float weightB = t;
+			float sign = dot < 0 ? -1 : 1;
+			dot *= sign;
+			if (dot < 0.9995f)
 			{
-				double th = Math.Acos(d), s = Math.Sin(th);
-				ka = (float)(Math.Sin((1 - t) * th) / s);
-				kb = (float)(Math.Sin(t * th) / s);
+				double angle = Math.Acos(dot);
+				double sine = Math.Sin(angle);
+				weightA = (float)(Math.Sin((1 - t) * angle) / sine);
+				weightB = (float)(Math.Sin(t * angle) / sine);
 			}
-			kb *= sign;
-			Quaternion q = new Quaternion(ka * a.x + kb * b.x, ka * a.y + kb * b.y, ka * a.z + kb * b.z, ka * a.w + kb * b.w);
-			float n = Mathf.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+			weightB *= sign;
+			Quaternion blend = new Quaternion(weightA * a.x + weightB * b.x, weightA * a.y + weightB * b.y, weightA * a.z + weightB * b.z, weightA * a.w + weightB * b.w);
+			float length = Mathf.Sqrt(Dot(blend, blend));
+			return new Quaternion(blend.x / length, blend.y / length, blend.z / length, blend.w / length);
 		}
 
+		/// <summary>
+		/// The angle in degrees between two rotations.
+		/// </summary>
 		public static float Angle(Quaternion a, Quaternion b)
 		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0 : Mathf.Acos(d) * 2 * Mathf.Rad2Deg;
+			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
+			return dot > 0.999999f ? 0 : Mathf.Acos(dot) * 2 * Mathf.Rad2Deg;
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -92,10 +130,11 @@ namespace UnityEngine
 				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 		}
 
-		public static Vector3 operator *(Quaternion q, Vector3 v)
+		public static Vector3 operator *(Quaternion rotation, Vector3 point)
 		{
-			Vector3 u = new Vector3(q.x, q.y, q.z), t = 2 * Vector3.Cross(u, v);
-			return v + q.w * t + Vector3.Cross(u, t);
+			Vector3 axis = new Vector3(rotation.x, rotation.y, rotation.z);
+			Vector3 twiceCross = 2 * Vector3.Cross(axis, point);
+			return point + rotation.w * twiceCross + Vector3.Cross(axis, twiceCross);
 		}
 	}
 }

@@ -5,6 +5,10 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Ray(Vector3 origin, Vector3 direction)
+		{
+			this.origin = origin;
+			this.direction = direction.normalized;
+		}
 	}
 }

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public struct RaycastHit
 	{
-		public Vector3 point;
-		public Collider collider;
 		public Transform transform;
 	}
 }

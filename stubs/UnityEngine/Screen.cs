@@ -3,7 +3,9 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		public static int width = 1080, height = 1920, sleepTimeout = SleepTimeout.SystemSetting;
+		public static int width = 1080;
+		public static int height = 1920;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
 		public static float dpi = 420;
 	}
 }

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
 	public static class SleepTimeout
 	{
-		public const int NeverSleep = -1, SystemSetting = -2;
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
 	}
 }

@@ -5,6 +5,5 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 }

@@ -1,5 +1,10 @@
-// Stand-in for Unity's TouchPhase (the engine is not here): the stage of a touch.
+// Stand-in for Unity's TouchPhase (the engine is not here): the stages of a touch the game and host use, with Unity's numbers.
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Ended = 3
+	}
 }

@@ -10,21 +10,27 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
-		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
+		public Transform parent { get { return m_Parent; } }
 
 		public void SetParent(Transform parent, bool worldPositionStays = true)
 		{
-			Vector3 p = position;
-			Quaternion r = rotation;
+			Vector3 worldPosition = position;
+			Quaternion worldRotation = rotation;
 			m_Parent?.m_Kids.Remove(this);
 			m_Parent = parent;
 			parent?.m_Kids.Add(this);
-			if (worldPositionStays) { position = p; rotation = r; }
+			if (worldPositionStays)
+			{
+				position = worldPosition;
+				rotation = worldRotation;
+			}
 			EngineLoop.Sync(m_GO);
 		}
 
-		public int childCount { get { return m_Kids.Count; } }
-		public Transform GetChild(int index) { return m_Kids[index]; }
+		public Transform GetChild(int index)
+		{
+			return m_Kids[index];
+		}
 
 		public Vector3 position
 		{
@@ -38,16 +44,31 @@ namespace UnityEngine
 			set { localRotation = m_Parent is null ? value : Inverse(m_Parent.rotation) * value; }
 		}
 
-		static Quaternion Inverse(Quaternion q)
+		static Quaternion Inverse(Quaternion rotation)
 		{
-			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
-			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+			float lengthSquared = rotation.x * rotation.x + rotation.y * rotation.y + rotation.z * rotation.z + rotation.w * rotation.w;
+			return new Quaternion(-rotation.x / lengthSquared, -rotation.y / lengthSquared, -rotation.z / lengthSquared, rotation.w / lengthSquared);
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
+		/// <summary>
+		/// Moves along the transform's own axes.
+		/// </summary>
+		public void Translate(Vector3 translation)
+		{
+			position += rotation * translation;
+		}
+
+		/// <summary>
+		/// Turns about the transform's own axes, by Euler angles in degrees.
+		/// </summary>
+		public void Rotate(Vector3 eulers)
+		{
+			localRotation = localRotation * Quaternion.Euler(eulers);
+		}
+
+		public void Rotate(float xAngle, float yAngle, float zAngle)
+		{
+			Rotate(new Vector3(xAngle, yAngle, zAngle));
+		}
 	}
 }

@@ -5,10 +5,22 @@ namespace UnityEngine.Events
 {
 	public class UnityEvent
 	{
-		List<UnityAction> calls = new List<UnityAction>();
+		List<UnityAction> listeners = new List<UnityAction>();
 
-		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
-		public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
+		public void AddListener(UnityAction call)
+		{
+			listeners.Add(call);
+		}
+
+		/// <summary>
+		/// Calls the listeners added before the call, even if one of them adds another.
+		/// </summary>
+		public void Invoke()
+		{
+			foreach (UnityAction listener in listeners.ToArray())
+			{
+				listener();
+			}
+		}
 	}
 }

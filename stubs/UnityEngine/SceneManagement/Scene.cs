@@ -3,7 +3,11 @@ namespace UnityEngine.SceneManagement
 {
 	public struct Scene
 	{
-		internal Scene(int buildIndex, string name) { this.buildIndex = buildIndex; this.name = name; }
+		internal Scene(int buildIndex, string name)
+		{
+			this.buildIndex = buildIndex;
+			this.name = name;
+		}
 
 		public int buildIndex { get; }
 		public string name { get; }

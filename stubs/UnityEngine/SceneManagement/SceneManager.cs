@@ -7,42 +7,77 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-		static int active = -1, pending = -1;
+		static int activeIndex = -1;
+		static int pendingIndex = -1;
 
-		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
+		/// <summary>
+		/// Adds a scene to the build; its build index is the number of scenes added before it.
+		/// </summary>
+		public static void AddScene(string name, Action build)
+		{
+			scenes.Add(new KeyValuePair<string, Action>(name, build));
+		}
 
 		public static void LoadScene(int buildIndex)
 		{
-			if (buildIndex < 0 || buildIndex >= scenes.Count) throw new ArgumentException("Scene " + buildIndex + " is not in the build.");
-			pending = buildIndex;
+			if (buildIndex < 0 || buildIndex >= scenes.Count)
+			{
+				throw new ArgumentException("Scene " + buildIndex + " is not in the build.");
+			}
+			pendingIndex = buildIndex;
 		}
 
 		public static void LoadScene(string name)
 		{
-			int i = scenes.FindIndex(s => s.Key == name);
-			if (i < 0) throw new ArgumentException("Scene '" + name + "' is not in the build.");
-			pending = i;
+			int buildIndex = scenes.FindIndex(scene => scene.Key == name);
+			if (buildIndex < 0)
+			{
+				throw new ArgumentException("Scene '" + name + "' is not in the build.");
+			}
+			pendingIndex = buildIndex;
 		}
 
-		public static Scene GetActiveScene() { return new Scene(active, active < 0 ? "" : scenes[active].Key); }
+		public static Scene GetActiveScene()
+		{
+			return new Scene(activeIndex, activeIndex < 0 ? "" : scenes[activeIndex].Key);
+		}
 
+		/// <summary>
+		/// Loads the pending scene: destroys the root GameObjects not kept by DontDestroyOnLoad,
+		/// builds the scene, then wakes and enables its scripts.
+		/// </summary>
 		internal static void Apply()
 		{
-			if (pending < 0) return;
-			active = pending;
-			pending = -1;
-			foreach (GameObject g in EngineLoop.objects.ToArray())
-				if (!g.m_Destroyed && g.transform.parent is null && !g.m_Keep) Object.Destroy(g);
+			if (pendingIndex < 0)
+			{
+				return;
+			}
+			activeIndex = pendingIndex;
+			pendingIndex = -1;
+			foreach (GameObject gameObject in EngineLoop.objects.ToArray())
+			{
+				if (!gameObject.m_Destroyed && gameObject.transform.parent is null && !gameObject.m_Keep)
+				{
+					Object.Destroy(gameObject);
+				}
+			}
 			EngineLoop.building = true;
-			try { scenes[active].Value(); }
-			finally { EngineLoop.building = false; }
+			try
+			{
+				scenes[activeIndex].Value();
+			}
+			finally
+			{
+				EngineLoop.building = false;
+			}
 			EngineLoop.SyncAll();
 		}
 
 		internal static void Reset()
 		{
 			scenes.Clear();
-			active = pending = -1;
+			activeIndex = -1;
+			pendingIndex = -1;
 		}
 	}
 }

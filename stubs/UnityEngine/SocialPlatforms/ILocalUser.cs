@@ -4,7 +4,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
 		void Authenticate(System.Action<bool> callback);
 	}
 }

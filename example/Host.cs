@@ -165,7 +165,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Prints the screen: the scene, each shown text and picture, and the buttons that can be pressed.
+	/// Prints the screen: the scene, each shown text and picture, the cameras, the D-pad cursor and
+	/// the buttons that can be pressed.
 	/// </summary>
 	public static void Look()
 	{
@@ -180,6 +181,15 @@ public static class Host
 			if (image.sprite != null)
 				Console.WriteLine("  " + image.name + ": [" + image.sprite.name + "]");
 		}
+		foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
+		{
+			Vector3 at = camera.transform.position;
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0}: at ({1:0.0}, {2:0.0}, {3:0.0}){4}", camera.name, at.x, at.y, at.z,
+				camera.orthographic ? ", top-down" : string.Empty));
+		}
+		GameObject cursor = GameObject.Find("DPadCursor");
+		if (cursor != null)
+			Console.WriteLine("  DPadCursor: square " + cursor.transform.position.x + " " + cursor.transform.position.z);
 		string buttons = string.Empty;
 		foreach (Button button in UnityEngine.Object.FindObjectsOfType<Button>())
 		{

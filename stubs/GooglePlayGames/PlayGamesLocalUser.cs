@@ -10,7 +10,6 @@ public class PlayGamesLocalUser : ILocalUser {
 	public const string Name = "You";
 
 	public bool authenticated { get; internal set; }
-	public string userName => authenticated ? Name : string.Empty;
 
 	public void Authenticate(Action<bool> callback) {
 		authenticated = true;

@@ -23,16 +23,13 @@ namespace Valil.Chess.Engine
 		}
 
 		/// <summary>
-		/// Searches depth plies from the position of the FEN after the moves played from it, if
-		/// any ("e2e4", or "e7e8n" for a promotion), and returns the best move for the side to
-		/// move as "e2e4", or null when it has no legal move.
+		/// Searches depth plies from the position of the FEN (the moves played before it are not
+		/// needed) and returns the best move for the side to move as "e2e4", or null when it has
+		/// no legal move.
 		/// </summary>
 		public string GetNextMove(string fen, string[] movesPlayed, int depth)
 		{
 			Board board = Board.fromFEN(fen);
-			foreach (string move in movesPlayed ?? new string[0]) {
-				board = play(board, move);
-			}
 			IEnumerable<string> moves = legal(board);
 			if (random != null) {
 				moves = moves.OrderBy(m => random.Next());
@@ -83,14 +80,14 @@ namespace Valil.Chess.Engine
 				+ (char)('a' + (m >> 6 & 7)) + (char)('1' + (m >> 9)));
 		}
 
-		// A pawn reaching the last rank is promoted first (to a queen unless the move names a
-		// piece), as GameManager does, then moved.
+		// A pawn reaching the last rank is promoted to a queen first, as GameManager does, then
+		// moved.
 		private static Board play(Board board, string move)
 		{
 			Board next = board.copy();
 			int x = move[0] - 'a', y = move[1] - '1';
 			if (next._pieces[y, x] != null && next._pieces[y, x].pieceChar == 'p' && (move[3] == '1' || move[3] == '8')) {
-				next.promote(new Vector2(x, y), move.Length > 4 ? move[4] : 'q');
+				next.promote(new Vector2(x, y), 'q');
 			}
 			next.MovePiece(char.ToUpper(move[0]), move[1] - '0', char.ToUpper(move[2]), move[3] - '0');
 			return next;

@@ -93,7 +93,7 @@ public class OnlineTests
 	[InlineData(-1, RealtimeMultiplayerClient.OpponentId, ChessPieceColor.White)]
 	[InlineData(1, RealtimeMultiplayerClient.OpponentId, ChessPieceColor.Black)]
 	[InlineData(0, RealtimeMultiplayerClient.OpponentId, ChessPieceColor.White)]
-	[InlineData(0, "p_friend", ChessPieceColor.Black)]
+	[InlineData(0, "p_zed", ChessPieceColor.Black)]
 	public void TheLargerNumberPlaysWhiteAndTheParticipantsDecideATie(int offset, string opponentId, ChessPieceColor color)
 	{
 		Match(offset, opponentId);

@@ -165,8 +165,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Prints the screen: the scene, each shown text and picture, the cameras, the D-pad cursor and
-	/// the buttons that can be pressed.
+	/// Prints the screen: the scene, each shown text and picture, the cameras, the lit squares, the
+	/// D-pad cursor and the buttons that can be pressed.
 	/// </summary>
 	public static void Look()
 	{
@@ -186,6 +186,20 @@ public static class Host
 			Vector3 at = camera.transform.position;
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0}: at ({1:0.0}, {2:0.0}, {3:0.0}){4}", camera.name, at.x, at.y, at.z,
 				camera.orthographic ? ", top-down" : string.Empty));
+		}
+		foreach (CubeController board in UnityEngine.Object.FindObjectsOfType<CubeController>())
+		{
+			List<string> lit = new List<string>();
+			for (int x = 0; x < 8; x++)
+			{
+				for (int y = 0; y < 8; y++)
+				{
+					if (board.isHighlighted(x, y))
+						lit.Add(x + " " + y);
+				}
+			}
+			if (lit.Count > 0)
+				Console.WriteLine("  Lit: " + string.Join(", ", lit));
 		}
 		GameObject cursor = GameObject.Find("DPadCursor");
 		if (cursor != null)

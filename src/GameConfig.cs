@@ -332,6 +332,8 @@ public class GameConfig : MonoBehaviour, RealTimeMultiplayerListener {
             if (isFindingMatch) {
                 CancelInvoke("leaveGame");
             }
+            // A connected room answers the invitation, so the menu does not offer it again.
+            mHasInvitation = false;
 
             gameMode = GameMode.Online;
             myRandom = UnityEngine.Random.Range(int.MinValue, int.MaxValue);

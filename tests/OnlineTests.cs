@@ -140,10 +140,24 @@ public class OnlineTests
 		Assert.Equal("D e f e a t", Play.Text("Result"));
 	}
 
-	[Fact]
-	public void TheHeartbeatEndsTheGameAfterThreeMissedReplies()
+	/// <summary>
+	/// We play black: after a move each the win is ours.
+	/// </summary>
+	[Theory]
+	[InlineData(false, "D r a w")]
+	[InlineData(true, "V i c t o r y")]
+	public void TheHeartbeatEndsTheGameAfterThreeMissedReplies(bool afterAMove, string title)
 	{
-		Game();
+		Match(1);
+		RealTime.OpponentSends(Message('S', BitConverter.GetBytes((int)PieceModel.SK)));
+		Play.Do("click Select", "wait 1");
+		if (afterAMove)
+		{
+			RealTime.OpponentSends(Move("E2-E4", 170));
+			Play.Do("wait 8");
+			RealTime.OpponentSends(Message('A', new byte[0]));
+			Play.Move(4, 6, 4, 4);
+		}
 		for (int i = 0; i < 4; i++)
 		{
 			RealTime.OpponentSends(Message('A', new byte[0]));
@@ -152,7 +166,7 @@ public class OnlineTests
 		Assert.NotNull(Sent('A'));
 		Assert.False(Play.Shown("GameOverPanel"));
 		Play.Do("wait 40");
-		Assert.Equal("D r a w", Play.Text("Result"));
+		Assert.Equal(title, Play.Text("Result"));
 	}
 
 	[Theory]
@@ -171,6 +185,7 @@ public class OnlineTests
 		Play.Do("wait 1");
 		Assert.Equal(title, Play.Text("Result"));
 		Assert.False(RealTime.Connected);
+		Assert.Equal(afterAMove ? 1 : 0, PlayGamesPlatform.Instance.Scores("YOUR_LEADERBOARD_ID").Count);
 	}
 
 	[Fact]
@@ -219,6 +234,11 @@ public class OnlineTests
 		RealTime.DeliverInvitation("Friend", false);
 		Play.Do("click invi_Accept");
 		Assert.True(RealTime.Connected);
+		RealTime.OpponentSends(Message('R', BitConverter.GetBytes(5)));
+		Play.Do("wait 1", "click QUIT_BUTTON", "click Quit_Yes");
+		Assert.Equal("Menu", Play.Scene);
+		Assert.False(RealTime.Connected);
+		Assert.False(Play.Shown("InvitationPanel"));
 
 		Play.ToMenu();
 		RealTime.DeliverInvitation("Friend", true);

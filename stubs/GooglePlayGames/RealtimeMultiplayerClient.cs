@@ -76,6 +76,7 @@ public class RealtimeMultiplayerClient {
 		}
 	}
 
+	// The listener hears of the leave on the next frame, after this call has returned, as from the service.
 	public void LeaveRoom() {
 		RealTimeMultiplayerListener left = room;
 		if (left == null) {
@@ -85,7 +86,7 @@ public class RealtimeMultiplayerClient {
 		room = null;
 		opponent = null;
 		opponentConnected = false;
-		left.OnLeftRoom();
+		EngineLoop.Callback(left.OnLeftRoom);
 	}
 
 	public Participant GetSelf() {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop (the engine is not here; EngineLoop is not a Unity API): the host's frame loop for messages, Invokes, animation events, coroutines and scene loads.
+// Stand-in for Unity's player loop (the engine is not here; EngineLoop is not a Unity API): the host's frame loop for messages, Invokes, animation events, coroutines, plug-in callbacks and scene loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static bool building;
 		static List<TimedCall> timedCalls = new List<TimedCall>();
 		static List<CoroutineState> coroutines = new List<CoroutineState>();
+		static List<Action> callbacks = new List<Action>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static double clock;
 		static long scheduleCount;
@@ -47,12 +48,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: pending scene load, Start, FixedUpdate, Update, due timed calls, coroutines,
-		/// then a scene load asked for during the frame.
+		/// One frame: pending scene load, Start, FixedUpdate, Update, plug-in callbacks queued before
+		/// the frame, due timed calls, coroutines, then a scene load asked for during the frame.
 		/// </summary>
 		public static void Frame()
 		{
 			SceneManager.Apply();
+			List<Action> queued = new List<Action>(callbacks);
+			callbacks.Clear();
 			frame++;
 			clock += step;
 			Time.time = (float)clock;
@@ -89,6 +92,17 @@ namespace UnityEngine
 					}
 				}
 			}
+			foreach (Action callback in queued)
+			{
+				try
+				{
+					callback();
+				}
+				catch (Exception exception)
+				{
+					Log(exception);
+				}
+			}
 			RunDueCalls();
 			Resume(false);
 			Resume(true);
@@ -122,6 +136,7 @@ namespace UnityEngine
 			objects.Clear();
 			timedCalls.Clear();
 			coroutines.Clear();
+			callbacks.Clear();
 			exceptions.Clear();
 			clock = 0;
 			frame = 0;
@@ -207,6 +222,15 @@ namespace UnityEngine
 			timedCalls.RemoveAll(call => ReferenceEquals(call.behaviour, behaviour)
 				&& call.isAnimationEvent == isAnimationEvent
 				&& (methodName == null || call.methodName == methodName));
+		}
+
+		/// <summary>
+		/// A plug-in's answer to a call, which reaches the game's scripts on the next frame, after
+		/// the call has returned.
+		/// </summary>
+		internal static void Callback(Action callback)
+		{
+			callbacks.Add(callback);
 		}
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)

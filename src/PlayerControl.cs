@@ -67,6 +67,7 @@ public class PlayerControl : MonoBehaviour {
 			if (gm.showPromoteFlag) {
 				gm.selectPromotion(square);
 			} else {
+				gm.cuCon.ResetHighLight();
 				gm.allowSelect = false;
 				gm.targetEffect.position = new Vector3(square.x, -0.495f, square.y);
 				if (isDpad) {

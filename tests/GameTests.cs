@@ -1,3 +1,4 @@
+using System.Linq;
 using Chess.Model;
 using UnityEngine;
 using Xunit;
@@ -57,6 +58,7 @@ public class GameTests
 		Assert.Matches(" w KQkq \\S+ \\d+ 2$", Play.Fen);
 		Assert.Equal('P', PieceController.getPiece(4, 3).pieceChar);
 		Assert.True(Gm.allowSelect);
+		Assert.DoesNotContain(Gm.cuCon.cubeList.Cast<GameObject>(), cube => cube.layer == 10);
 	}
 
 	[Fact]

@@ -70,7 +70,7 @@ public class CameraCore : MonoBehaviour {
 
         if (Input.touchCount == 1) {
             Touch touch = Input.GetTouch(0);
-            if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved) {
+            if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {
                 // The first touch frame only records the time; rotation begins once the hold
                 // passes 0.5 seconds.
                 if (startTime >= 0) {

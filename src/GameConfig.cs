@@ -427,8 +427,8 @@ public class GameConfig : MonoBehaviour, RealTimeMultiplayerListener {
     }
 
     /// <summary>
-    /// Returns every match and menu setting to its single-player default; the random numbers are
-    /// cleared via the flags.
+    /// Returns every match and menu setting, and the heartbeat counters, to its single-player
+    /// default; the random numbers are cleared via the flags.
     /// </summary>
     public void Reset() {
         mIncomingInvite = null;
@@ -446,6 +446,8 @@ public class GameConfig : MonoBehaviour, RealTimeMultiplayerListener {
         createRandom = false;
         isQuickMatch = false;
         isFindingMatch = false;
+        ackReceived = true;
+        numTimeOut = 0;
     }
 
     public static void ButtonClickSound() {

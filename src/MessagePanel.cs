@@ -32,7 +32,7 @@ public class MessagePanel : MonoBehaviour
 			{
 				if (Screen.height > 1000)
 					messText.fontSize = 40;
-				else if (Screen.dpi > 700)
+				else if (Screen.height > 700)
 					messText.fontSize = 30;
 				else
 					messText.fontSize = 20;

@@ -83,8 +83,8 @@ public class WaitingCanvas : MonoBehaviour {
 		if (isInitialazing) {
 			current += Time.deltaTime;
 			// Adds at most one dot per frame, at 0.2, 0.4, 0.6 and 0.8 s with the default step.
-			// Past 0.8 s it resets to originText, so at most four dots show.
-			if (current <= flashingStep * 4) {
+			// At 1 s it resets to originText, so at most four dots show.
+			if (current < flashingStep * 5) {
 				if (current >= nextStep * flashingStep) {
 					waitingText.text = waitingText.text + ".";
 					nextStep ++;

@@ -167,6 +167,14 @@ public class OnlineTests
 		Assert.False(Play.Shown("GameOverPanel"));
 		Play.Do("wait 40");
 		Assert.Equal(title, Play.Text("Result"));
+
+		// The next game starts its heartbeat afresh.
+		Play.Do("click OnOkClick", "click Play_Online", "click Online_Random");
+		RealTime.OpponentJoins("Rival");
+		RealTime.OpponentSends(Message('R', BitConverter.GetBytes(BitConverter.ToInt32(Sent('R'), 1) + 1)));
+		RealTime.OpponentSends(Message('S', BitConverter.GetBytes((int)PieceModel.SK)));
+		Play.Do("wait 1", "click Select", "wait 11");
+		Assert.False(Play.Shown("GameOverPanel"));
 	}
 
 	[Theory]

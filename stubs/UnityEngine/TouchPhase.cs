@@ -5,6 +5,7 @@ namespace UnityEngine
 	{
 		Began = 0,
 		Moved = 1,
+		Stationary = 2,
 		Ended = 3
 	}
 }

@@ -18,10 +18,10 @@ public class CubeController : MonoBehaviour {
                 if ((i + j) % 2 == 0) {
                     // Square (i,j) sits at world (i,-1,j), one unit below the pieces, so board
                     // coordinates equal world x and z.
-                    cubeList[i, j] = Instantiate(CubeDark, new Vector3(i, -1, j), Quaternion.identity) as GameObject;
+                    cubeList[i, j] = Instantiate(CubeDark, new Vector3(i, -1, j), Quaternion.identity);
                 }
                 else {
-                    cubeList[i, j] = Instantiate(CubeLight, new Vector3(i, -1, j), Quaternion.identity) as GameObject;
+                    cubeList[i, j] = Instantiate(CubeLight, new Vector3(i, -1, j), Quaternion.identity);
                 }
             }
         }

@@ -356,7 +356,7 @@ public class GameManager : MonoBehaviour {
 				{
 					if(_board._pieces[i,j] != null)
 					{
-						CreatePiece((ChessPieceType)_board._pieces[i,j].getPieceType(), j, i, _board._pieces[i,j].getColor());
+						CreatePiece(_board._pieces[i,j].getPieceType(), j, i, _board._pieces[i,j].getColor());
 					}
 				}
 			}
@@ -447,7 +447,7 @@ public class GameManager : MonoBehaviour {
 					break;
 			}
 			
-			piece = Instantiate(piece, new Vector3(_posX, _pieceHeight, _posY), Quaternion.identity) as GameObject;
+			piece = Instantiate(piece, new Vector3(_posX, _pieceHeight, _posY), Quaternion.identity);
 			
 			piece.name = _pieceType.ToString();
 
@@ -612,7 +612,7 @@ public class GameManager : MonoBehaviour {
 			//game piece
 			int posX = (int)SelectedPiece.currentPosition.x;
 			int posY = (int)SelectedPiece.currentPosition.y;
-			int tag = (int)SelectedPiece.colorTag;
+			int tag = SelectedPiece.colorTag;
 			
 			PieceController.list.Remove(SelectedPiece);
 			CreatePiece(_typ, posX, posY, tag);
@@ -1048,7 +1048,7 @@ public class GameManager : MonoBehaviour {
 			PieceController pieceToEat = PieceController.getPiece(_coordToEat);
 			PieceController.list.Remove(pieceToEat);
 			
-			((Component)pieceToEat).gameObject.tag = "Untagged";
+			pieceToEat.gameObject.tag = "Untagged";
 			
 			//en passant
 			if(_coordToMove.x != -1)
@@ -1075,18 +1075,14 @@ public class GameManager : MonoBehaviour {
 
 		private MovementResult TestMovement(PieceController _SelectedPiece, Vector2 _coordToMove)
 		{
-			MovementResult _result = _board.MovePiece(getColumn(_SelectedPiece.currentPosition.x), (int)_SelectedPiece.currentPosition.y + 1,
+			return _board.MovePiece(getColumn(_SelectedPiece.currentPosition.x), (int)_SelectedPiece.currentPosition.y + 1,
 			getColumn(_coordToMove.x), (int)_coordToMove.y + 1);
-			
-			return _result;
 		}
 
 		private MovementResult TestMovementTest(PieceController _SelectedPiece, Vector2 _coordToMove)
 		{
-			MovementResult _result = _board.MovePieceTest(getColumn(_SelectedPiece.currentPosition.x), (int)_SelectedPiece.currentPosition.y + 1,
+			return _board.MovePieceTest(getColumn(_SelectedPiece.currentPosition.x), (int)_SelectedPiece.currentPosition.y + 1,
 			getColumn(_coordToMove.x), (int)_coordToMove.y + 1);
-			
-			return _result;
 		}
 		
 		public void ChangeState(int _newState) {

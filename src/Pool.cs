@@ -12,7 +12,7 @@ public class Pool : MonoBehaviour {
 		this.ObjectToPool = ObjectToPool;
 		for (int counter = 0; counter < ObjectPool.Length; counter++)
 		{
-			ObjectPool[counter] = Instantiate(ObjectToPool) as GameObject;
+			ObjectPool[counter] = Instantiate(ObjectToPool);
 			ObjectPool[counter].SetActive(false);
 		}
 	}

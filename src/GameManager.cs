@@ -347,12 +347,12 @@ public class GameManager : MonoBehaviour {
 			
 			// _board._pieces is indexed [row, column], so the loop passes j as x and i as y to
 			// CreatePiece.
-			_boardPieces = new int[8,8];
+			_boardPieces = new int[_boardSize,_boardSize];
 			
 			//set piece
-			for(int i = 0; i < 8; ++i)
+			for(int i = 0; i < _boardSize; ++i)
 			{
-				for(int j = 0; j < 8; ++j)
+				for(int j = 0; j < _boardSize; ++j)
 				{
 					if(_board._pieces[i,j] != null)
 					{

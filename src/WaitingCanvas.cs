@@ -122,9 +122,9 @@ public class WaitingCanvas : MonoBehaviour {
 		int m = t / 60;
 		int s = t - m * 60;
 		if (s < 10) {
-			return m + ":0" + (t - m * 60);
+			return m + ":0" + s;
 		} else {
-			return m + ":" + (t - m * 60);
+			return m + ":" + s;
 		}
 	}
 }

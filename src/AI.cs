@@ -25,75 +25,75 @@ public class AI : MonoBehaviour {
         // The move string is read as coordinate notation, e.g. "e2e4": chars 0-1 are the source
         // square and 2-3 the target.
         string move = Engine.GetNextMove(_GameManager.fenString, null, deep);
-        _GameManager.SelectPieceAI(PieceController.getPiece(charToCoodr(move[0], move[1])));
-        _GameManager.MovePiece(charToCoodr(move[2], move[3]));
+        _GameManager.SelectPieceAI(PieceController.getPiece(charToCoord(move[0], move[1])));
+        _GameManager.MovePiece(charToCoord(move[2], move[3]));
     }
 
     /// <summary>
     /// Maps a file letter and rank digit to board indices, e.g. ('e','4') gives (4,3); any other
     /// char gives -1 on that axis.
     /// </summary>
-    public static Vector2 charToCoodr(char x, char y) {
-        Vector2 recover = new Vector2(0, 0);
+    public static Vector2 charToCoord(char x, char y) {
+        Vector2 coord = new Vector2(0, 0);
         switch (x) {
             case 'a':
-                recover.x = 0;
+                coord.x = 0;
                 break;
             case 'b':
-                recover.x = 1;
+                coord.x = 1;
                 break;
             case 'c':
-                recover.x = 2;
+                coord.x = 2;
                 break;
             case 'd':
-                recover.x = 3;
+                coord.x = 3;
                 break;
             case 'e':
-                recover.x = 4;
+                coord.x = 4;
                 break;
             case 'f':
-                recover.x = 5;
+                coord.x = 5;
                 break;
             case 'g':
-                recover.x = 6;
+                coord.x = 6;
                 break;
             case 'h':
-                recover.x = 7;
+                coord.x = 7;
                 break;
             default:
-                recover.x = -1;
+                coord.x = -1;
                 break;
         }
 
         switch (y) {
             case '1':
-                recover.y = 0;
+                coord.y = 0;
                 break;
             case '2':
-                recover.y = 1;
+                coord.y = 1;
                 break;
             case '3':
-                recover.y = 2;
+                coord.y = 2;
                 break;
             case '4':
-                recover.y = 3;
+                coord.y = 3;
                 break;
             case '5':
-                recover.y = 4;
+                coord.y = 4;
                 break;
             case '6':
-                recover.y = 5;
+                coord.y = 5;
                 break;
             case '7':
-                recover.y = 6;
+                coord.y = 6;
                 break;
             case '8':
-                recover.y = 7;
+                coord.y = 7;
                 break;
             default:
-                recover.y = -1;
+                coord.y = -1;
                 break;
         }
-        return recover;
+        return coord;
     }
 }

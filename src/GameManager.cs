@@ -726,7 +726,7 @@ public class GameManager : MonoBehaviour {
 					if(_boardPieces[(int)_coordToMove.x, (int)_coordToMove.y] == 0)
 					{
 						Debug.Log("En Passant eat detected");
-						EatPiece(enPassantToCood(_coordToMove), _coordToMove);
+						EatPiece(enPassantToCoord(_coordToMove), _coordToMove);
 					}
 					//pawn move
 					else
@@ -772,28 +772,28 @@ public class GameManager : MonoBehaviour {
 		{
 			Vector2 oldPiecePos = SelectedPiece.currentPosition;
 			
-			//rock
-			Vector2 rockOldPos = new Vector2(0, oldPiecePos.y), rockNewPos = _coordMove;
+			//rook
+			Vector2 rookOldPos = new Vector2(0, oldPiecePos.y), rookNewPos = _coordMove;
 			
-			//queen side rock
+			//queen side rook
 			if(_coordMove.x < oldPiecePos.x)
 			{
-				rockOldPos.x = 0;
-				rockNewPos.x++;
+				rookOldPos.x = 0;
+				rookNewPos.x++;
 			}
-			//king side rock
+			//king side rook
 			else
 			{
-				rockOldPos.x = 7;
-				rockNewPos.x--;
+				rookOldPos.x = 7;
+				rookNewPos.x--;
 			}
 			
 			// The rook moves first, and only the king's walk passes true to walkTo.
-			PieceController rockPiece = PieceController.getPiece(rockOldPos);
-			_boardPieces[(int)rockNewPos.x,(int)rockNewPos.y] = _boardPieces[(int)rockOldPos.x, (int)rockOldPos.y];
-			_boardPieces[(int)rockOldPos.x, (int)rockOldPos.y] = 0;
-			rockPiece.currentPosition = rockNewPos;
-			rockPiece.walkTo(rockNewPos, false);
+			PieceController rookPiece = PieceController.getPiece(rookOldPos);
+			_boardPieces[(int)rookNewPos.x,(int)rookNewPos.y] = _boardPieces[(int)rookOldPos.x, (int)rookOldPos.y];
+			_boardPieces[(int)rookOldPos.x, (int)rookOldPos.y] = 0;
+			rookPiece.currentPosition = rookNewPos;
+			rookPiece.walkTo(rookNewPos, false);
 			
 			//king
 			_boardPieces[(int)_coordMove.x,(int)_coordMove.y] = _boardPieces[(int)oldPiecePos.x, (int)oldPiecePos.y];
@@ -1180,7 +1180,7 @@ public class GameManager : MonoBehaviour {
 		/// The captured pawn is one rank behind the destination from the mover's side: below it for
 		/// white, above it for black. For example, white moving to (3,5) captures at (3,4).
 		/// </summary>
-		public Vector2 enPassantToCood(Vector2 _coordToMove)
+		public Vector2 enPassantToCoord(Vector2 _coordToMove)
 		{
 			Vector2 pieceCoord = new Vector2(_coordToMove.x, 0);
 			

@@ -86,9 +86,9 @@ public class MMessage
 		Toast.showTextDebug ("On_MoveMessage: " + new string (moveStr));
 
 		GameManager.instance.SelectPieceAI (
-			PieceController.getPiece (AI.charToCoodr (moveStr [0], moveStr [1])));
+			PieceController.getPiece (AI.charToCoord (moveStr [0], moveStr [1])));
 
-		GameManager.instance.MovePiece (AI.charToCoodr (moveStr [3], moveStr [4]));
+		GameManager.instance.MovePiece (AI.charToCoord (moveStr [3], moveStr [4]));
 
 		GameManager.instance.timeScript.updateOppoTime (timeUpdate);
 	}

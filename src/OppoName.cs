@@ -14,9 +14,9 @@ public class OppoName : MonoBehaviour
 		else
 		{
 			int myID = GooglePlayGames.PlayGamesPlatform.Instance.RealTime.GetSelf ().GetHashCode ();
-			int Opponent = GooglePlayGames.PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants () [0].GetHashCode ();
+			int firstID = GooglePlayGames.PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants () [0].GetHashCode ();
 
-			if (myID == Opponent)
+			if (myID == firstID)
 				oppoName.text = GooglePlayGames.PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants () [1].DisplayName;
 			else
 				oppoName.text = GooglePlayGames.PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants () [0].DisplayName;

@@ -15,9 +15,9 @@ namespace Chess.Model
 		{
 		}
 
-		public void setCastled(ChessColor clor)
+		public void setCastled(ChessColor color)
 		{
-			if (clor == ChessColor.White) {
+			if (color == ChessColor.White) {
 				isWKingSideAllow = false;
 				isWQueenSideAllow = false;
 			} else {
@@ -30,18 +30,18 @@ namespace Chess.Model
 		/// This only reads the flags, so it also returns true when both rights were lost without
 		/// castling.
 		/// </summary>
-		public bool isCastled(ChessColor clor)
+		public bool isCastled(ChessColor color)
 		{
-			if (clor == ChessColor.White) {
+			if (color == ChessColor.White) {
 				return !isWKingSideAllow && !isWQueenSideAllow;
 			} else {
 				return !isBKingSideAllow && !isBQueenSideAllow;
 			}
 		}
 
-		public bool isAllowQueenSide(ChessColor clor)
+		public bool isAllowQueenSide(ChessColor color)
 		{
-			if (clor == ChessColor.White) {
+			if (color == ChessColor.White) {
 				if (isWQueenSideAllow == true) {
 					return true;
 				} else {
@@ -56,9 +56,9 @@ namespace Chess.Model
 			}
 		}
 
-		public bool isAllowKingSide(ChessColor clor)
+		public bool isAllowKingSide(ChessColor color)
 		{
-			if (clor == ChessColor.White) {
+			if (color == ChessColor.White) {
 				if (isWKingSideAllow == true) {
 					return true;
 				} else {
